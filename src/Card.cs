@@ -20,7 +20,7 @@ namespace CardControl
         /// </summary>
         private static readonly Dictionary<Style, string[]> StyleParts = new Dictionary<Style, string[]>
         {
-            [Style.Audio] = new[] { "Image", "LeftButton", "RightButton", "TextBg", "RightBg", "DownloadButton", "Corner" },
+            [Style.Audio] = new[] { "Image", "RightImage", "LeftButton", "RightButton", "TextBg", "RightBg", "DownloadButton", "Corner" },
             [Style.Resources] = new[] { "Image", "LeftButton", "RightButton", "TextBg", "Corner" },
             [Style.BigImage] = new[] { "Image", "TextBg" },
         };

@@ -166,7 +166,7 @@ namespace CardControl
         private void ApplyAudio()
         {
             Image = CardUtils.GetImage(gameObject).Mount<ImageControl.ImageControl>();
-            RightImage = CardUtils.GetImage(gameObject).Mount<ImageControl.ImageControl>();
+            RightImage = CardUtils.GetRightImage(gameObject).Mount<ImageControl.ImageControl>();
             LeftButton = CardUtils.GetLeftButton(gameObject).Mount<ButtonControl.ButtonControl>();
             RightButton = CardUtils.GetRightButton(gameObject).Mount<ButtonControl.ButtonControl>();
             Title = CardUtils.GetTextBg(gameObject).Mount<ButtonControl.ButtonControl>();

@@ -16,6 +16,8 @@ namespace CardControl
 
         public static GameObject GetImage(GameObject card) => Find(card, "Image");
 
+        public static GameObject GetRightImage(GameObject card) => Find(card, "RightImage");
+
         public static GameObject GetLeftButton(GameObject card) => Find(card, "LeftButton");
 
         public static GameObject GetRightButton(GameObject card) => Find(card, "RightButton");

@@ -73,6 +73,7 @@ public class CardTests
         AssertMounted(card, "Image", "RightImage", "LeftButton", "RightButton", "Title", "RightBg", "DownloadButton", "CornerImage");
         Assert.Same(CardUtils.GetToggleTarget(card.gameObject), card.ToggleTarget.gameObject);
         Assert.Same(CardUtils.GetToggleCheckmark(card.gameObject), card.ToggleCheckmark.gameObject);
+        Assert.Same(CardUtils.GetRightImage(card.gameObject), card.RightImage.gameObject);
         Assert.True(card.IsSelected);
         Assert.Equal(new[] { 4f, 4f, 4f, 4f }, new[] { card.LeftBorder, card.RightBorder, card.TopBorder, card.BotBorder });
     }
