@@ -107,18 +107,16 @@ namespace CardControl
         {
             // All four states use the same asset, so the download button looks the same whatever
             // its state.
-            var bSkinDefine = new ButtonSkinDefine()
-            {
-                Normal = CardSkinDefine.Download,
-                Highlight = CardSkinDefine.Download,
-                Pressed = CardSkinDefine.Download,
-                Disable = CardSkinDefine.Download,
-            };
-
             RegisterAsSkin(CardUtils.GetDownloadButton(target), new ButtonSkinSuite()
             {
                 DefaultIdentifier = DefaultIdentifier,
-                ButtonSkinDefine = bSkinDefine
+                ButtonSkinDefine = new ButtonSkinDefine()
+                {
+                    Normal = CardSkinDefine.Download,
+                    Highlight = CardSkinDefine.Download,
+                    Pressed = CardSkinDefine.Download,
+                    Disable = CardSkinDefine.Download
+                }
             });
         }
 
